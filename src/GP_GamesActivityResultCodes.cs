@@ -1,0 +1,27 @@
+/**
+ * Description: This class contains codes to pass into Activity.setResult().
+ * 
+ * These define some standard activity result codes.
+ * 
+ * http://developer.android.com/reference/android/app/Activity.html#setResult(int)
+ */
+public enum GP_GamesActivityResultCodes{
+
+	/// <summary>
+	/// These match Android Activity result codes. Note RESULT_OK is -1, not 0.
+	/// </summary>
+	RESULT_OK = -1,
+	RESULT_CANCELED = 0,
+	RESULT_FIRST_USER = 1,
+	/// <summary>
+	/// Codes from 10001 up are specific to Play Games.
+	/// </summary>
+	RESULT_RECONNECT_REQUIRED = 10001,
+	RESULT_SIGN_IN_FAILED = 10002,
+	RESULT_LICENSE_FAILED = 10003,
+	RESULT_APP_MISCONFIGURED = 10004,
+	RESULT_LEFT_ROOM = 10005,
+	RESULT_NETWORK_FAILURE = 10006,
+	RESULT_SEND_REQUEST_FAILED = 10007,
+	RESULT_INVALID_ROOM = 10008
+}

@@ -1,0 +1,11 @@
+/**
+ * Type of an invitation
+ */
+public enum GP_InvitationType
+{
+    /// <summary>
+    /// Real-time is 0 and the default; turn-based is 1.
+    /// </summary>
+    INVITATION_TYPE_REAL_TIME  = 0,
+    INVITATION_TYPE_TURN_BASED = 1
+}

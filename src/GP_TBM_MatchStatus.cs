@@ -1,0 +1,11 @@
+public enum GP_TBM_MatchStatus
+{
+    /// <summary>
+    /// Auto-matching is 0, so an uninitialised status reads as auto-matching.
+    /// </summary>
+    MATCH_STATUS_AUTO_MATCHING  = 0,
+    MATCH_STATUS_ACTIVE         = 1,
+    MATCH_STATUS_COMPLETE       = 2,
+    MATCH_STATUS_EXPIRED        = 3,
+    MATCH_STATUS_CANCELED       = 4,
+}

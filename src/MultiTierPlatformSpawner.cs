@@ -1,0 +1,56 @@
+using UnityEngine;
+
+public class MultiTierPlatformSpawner : MonoBehaviour {
+	
+	public GameObject[] Obj;
+	public float SpawnMin = 3f;
+	public float SpawnMax = 4f;
+	public GameObject InitialGround;
+	private GameObject g;
+	private Vector2 s;
+	private Vector2 c;
+	private int o;
+	private Type PlatformType;
+	private bool createPlatforms = false;
+	
+	void Start () {
+		g = InitialGround;
+	
+		}
+		
+	public void Spawn(){
+				// Picks a random prefab and retries recursively until it fits the distance tier
+				// and differs from the last one.
+				o = Random.Range(0, Obj.Length);
+		if (g == null) {
+				g = InitialGround;
+		}
+		 PlatformType = Obj [o].GetComponent<PlatformPrefabActivity> ().type;
+		// Up to 200m only Easy; up to 350m Easy or Medium; beyond that Difficult too.
+		if (GameManager.GM.distance <= 200) {
+			createPlatforms = (PlatformType == Type.Easy) ? true : false;
+		} else if (GameManager.GM.distance > 200 & GameManager.GM.distance <= 350) {
+			createPlatforms = (PlatformType == Type.Easy)||(PlatformType == Type.Medium) ? true : false;
+		} else {
+			createPlatforms = (PlatformType == Type.Easy)||(PlatformType == Type.Medium)||(PlatformType == Type.Difficult) ? true : false;
+		}
+		// Strips "(Clone)" so the previous instance compares by prefab name; with a single allowed
+		// prefab this recursion never ends.
+		if(g.name.Replace("(Clone)", string.Empty) != Obj[o].name && createPlatforms)
+		{
+			Debug.Log(Obj[o].GetComponent<PlatformPrefabActivity>().type);
+			Create (g.transform, Obj [o].transform);
+		} else {
+			Spawn();
+		}
+		}
+	
+	void Create(Transform pos1, Transform pos2)
+	{
+		// Places the new piece past the previous one using half of each collider width plus the
+		// prefab's own x offset, at the prefab's y.
+		Vector2 v = new Vector2(pos1.position.x + pos1.GetComponent<BoxCollider2D>().size.x/2 + pos2.position.x + pos2.GetComponent<BoxCollider2D>().size.x/2, pos2.position.y);
+		g = Instantiate(pos2.gameObject,v,Quaternion.identity) as GameObject;
+	}
+	
+}

@@ -1,0 +1,12 @@
+using UnityEngine;
+
+[AddComponentMenu("Effects/Change Particle Sorting Order")]
+public class MyParticleSystemRenderer : MonoBehaviour
+{
+	[ContextMenu ("Change Sorting Layer")]
+	public void ChangeSortingLayer()
+	{
+		// Moves the renderer to the "Foreground" sorting layer; the object needs a GUITexture.
+		GetComponent<GUITexture>().GetComponent<Renderer>().sortingLayerName = "Foreground";
+	}
+}
