@@ -30,7 +30,7 @@ public class FlurryAnalyticsTest : MonoBehaviour {
 			parameters.Add("key0", "val0");
 			parameters.Add("key1", "val1");
 			parameters.Add("key2", "val2");
-			FlurryAnalytics.Instance().LogTimedEvent("TEST_EVENT_TIMED_"+Application.platform.ToString(), parameters);
+			FlurryAnalytics.Instance().LogTimedEvent("TEST_EVENT_TIMED_WITH_PARAMS_"+Application.platform.ToString(), parameters);
 		}
 		if (GUI.Button(new Rect(20+_buttonWidth, 200, _buttonWidth, _buttonHeight), "End Timed Event")) {
 			FlurryAnalytics.Instance().EndTimedEvent("TEST_EVENT_TIMED_"+Application.platform.ToString());
@@ -40,8 +40,6 @@ public class FlurryAnalyticsTest : MonoBehaviour {
 			parameters.Add("end_key0", "end_val0");
 			parameters.Add("end_key1", "end_val1");
 			parameters.Add("end_key2", "end_val2");
-			// This ends an event name that neither timed-start button begins, so the two names
-			// must be kept in step by hand if they should pair up.
 			FlurryAnalytics.Instance().EndTimedEvent("TEST_EVENT_TIMED_WITH_PARAMS_"+Application.platform.ToString(), parameters);
 		}
 	}

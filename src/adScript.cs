@@ -20,6 +20,7 @@ public class adScript : MonoBehaviour {
 		AdmobAdAgent.OnDismissScreenInterstitial += HandleOnDismissScreenInterstitial;
 		AdmobAdAgent.OnFailedToReceiveAdInterstitial += HandleOnFailedToReceiveAdInterstitial;
 		AdmobAdAgent.OnReceiveAd += HandleOnReceiveAd;
+		AdmobAdAgent.OnLeaveApplication += HandleOnLeaveApplication;
 	}
 	/// <summary>
 	/// This needs a GameManager on the same GameObject. The banner is hidden if it arrives during
