@@ -106,7 +106,7 @@ public class GameTests
 		Until(() => printed.Contains("sound: down"), 200);
 		Assert.Equal(-0.25, Bulb.position.y, 1);
 		Do("swipe down");
-		Until(() => Grounded && Bulb.position.y < -2.9f, 200);
+		Until(() => Grounded && Bulb.position.y < -2.9f, 30);
 	}
 
 	[Fact]
