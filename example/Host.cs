@@ -68,7 +68,6 @@ public partial class Host
 			Input.SetMouseButton(false);
 			break;
 		case "swipe":
-			Input.mousePosition = Centre;
 			Input.SetMouseButton(true);
 			for (int i = 0; i <= 3; i++) {
 				Input.mousePosition = Centre + new Vector3(0, (words[1] == "up" ? 100 : -100) * i / 3f);

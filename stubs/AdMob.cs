@@ -1,7 +1,6 @@
 // Stands in for the AdMob plug-in, which needs a device and Google's ad servers: no ad is fetched; the
 // banner's state and the interstitial's load, show and close are kept, printed and raised as events.
 using System;
-using System.Linq;
 
 public static class AdmobAdAgent
 {

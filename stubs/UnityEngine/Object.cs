@@ -176,6 +176,7 @@ namespace UnityEngine
 	{
 		bool on = true;
 		internal bool awoken, started;
+		internal bool Live => enabled && gameObject.activeInHierarchy;
 
 		public bool enabled {
 			get => on;

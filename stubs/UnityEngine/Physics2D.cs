@@ -33,8 +33,6 @@ namespace UnityEngine
 				return (new Vector2(c.x - h.x, c.y - h.y), new Vector2(c.x + h.x, c.y + h.y));
 			}
 		}
-
-		internal bool Live => enabled && gameObject.activeInHierarchy;
 	}
 
 	public class BoxCollider2D : Collider2D
@@ -96,10 +94,10 @@ namespace UnityEngine
 			return near <= far;
 		}
 
-		static bool Overlap(Collider2D a, Collider2D b, out float x, out float y)
+		static bool Overlap((Vector2, Vector2) a, (Vector2, Vector2) b, out float x, out float y)
 		{
-			var (a0, a1) = a.Box;
-			var (b0, b1) = b.Box;
+			var (a0, a1) = a;
+			var (b0, b1) = b;
 			x = Math.Min(a1.x - b0.x, b1.x - a0.x);
 			y = Math.Min(a1.y - b0.y, b1.y - a0.y);
 			return x > 0 && y > 0;
@@ -118,10 +116,10 @@ namespace UnityEngine
 				t.position = t.position + (Vector3)(body.velocity * dt);
 				foreach (var mine in all.Where(c => c.gameObject == body.gameObject && !c.isTrigger))
 					foreach (var other in all.Where(c => c.gameObject != body.gameObject && !c.isTrigger)) {
-						if (!Overlap(mine, other, out float x, out float y))
-							continue;
 						var (a0, a1) = mine.Box;
 						var (b0, b1) = other.Box;
+						if (!Overlap((a0, a1), (b0, b1), out float x, out float y))
+							continue;
 						if (x < y) {
 							float side = a0.x + a1.x < b0.x + b1.x ? -1 : 1;
 							t.position = t.position + new Vector3(side * (x + ContactOffset), 0);
@@ -139,7 +137,7 @@ namespace UnityEngine
 			var bodied = all.Select(c => c.GetComponent<Rigidbody2D>() != null).ToList();
 			for (int i = 0; i < all.Count; i++)
 				for (int j = i + 1; j < all.Count; j++)
-					if ((bodied[i] || bodied[j]) && (all[i].isTrigger || all[j].isTrigger) && all[i].gameObject != all[j].gameObject && Overlap(all[i], all[j], out _, out _))
+					if ((bodied[i] || bodied[j]) && (all[i].isTrigger || all[j].isTrigger) && all[i].gameObject != all[j].gameObject && Overlap(all[i].Box, all[j].Box, out _, out _))
 						now.Add((all[i], all[j]));
 			var begun = now.Except(contacts).ToList();
 			var ended = contacts.Except(now).Where(p => p.Item1.Live && p.Item2.Live).ToList();

@@ -50,7 +50,7 @@ namespace UnityEngine.SceneManagement
 			}
 			Animator.Tick();
 			foreach (var b in Scripts())
-				if (Live(b) && b.started && b.GetComponent<Camera>() is Camera c && c.enabled)
+				if (b.Live && b.started && b.GetComponent<Camera>() is Camera c && c.enabled)
 					Send(b, "OnPostRender");
 			Each("OnGUI");
 			foreach (var g in destroying.SelectMany(g => g.Subtree()).ToList()) {
@@ -63,13 +63,12 @@ namespace UnityEngine.SceneManagement
 
 		internal static IEnumerable<GameObject> Active() => objects.Where(g => g.activeInHierarchy);
 		static List<MonoBehaviour> Scripts() => Active().SelectMany(g => g.components.OfType<MonoBehaviour>()).ToList();
-		static bool Live(Behaviour b) => b.enabled && b.gameObject.activeInHierarchy;
 
 		/// <summary>Start, once, before a behaviour's first FixedUpdate or Update: objects made during physics start before this frame's Update.</summary>
 		static void Starts()
 		{
 			foreach (var b in Scripts())
-				if (Live(b) && !b.started) {
+				if (b.Live && !b.started) {
 					b.started = true;
 					Send(b, "Start");
 				}
@@ -78,7 +77,7 @@ namespace UnityEngine.SceneManagement
 		static void Each(string message)
 		{
 			foreach (var b in Scripts())
-				if (Live(b) && b.started)
+				if (b.Live && b.started)
 					Send(b, message);
 		}
 
