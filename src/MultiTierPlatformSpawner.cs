@@ -20,7 +20,7 @@ public class MultiTierPlatformSpawner : MonoBehaviour {
 		
 	public void Spawn(){
 				// Picks a random prefab and retries recursively until it fits the distance tier
-				// and differs from the last one.
+				// and differs from the last one, unless no other prefab fits.
 				o = Random.Range(0, Obj.Length);
 		if (g == null) {
 				g = InitialGround;
@@ -34,9 +34,8 @@ public class MultiTierPlatformSpawner : MonoBehaviour {
 		} else {
 			createPlatforms = (PlatformType == Type.Easy)||(PlatformType == Type.Medium)||(PlatformType == Type.Difficult) ? true : false;
 		}
-		// Strips "(Clone)" so the previous instance compares by prefab name; with a single allowed
-		// prefab this recursion never ends.
-		if(g.name.Replace("(Clone)", string.Empty) != Obj[o].name && createPlatforms)
+		// Strips "(Clone)" so the previous instance compares by prefab name.
+		if((g.name.Replace("(Clone)", string.Empty) != Obj[o].name || !OtherFits(Obj[o].name)) && createPlatforms)
 		{
 			Debug.Log(Obj[o].GetComponent<PlatformPrefabActivity>().type);
 			Create (g.transform, Obj [o].transform);
@@ -44,6 +43,17 @@ public class MultiTierPlatformSpawner : MonoBehaviour {
 			Spawn();
 		}
 		}
+
+	// Whether a prefab with another name fits the distance tier.
+	bool OtherFits(string name)
+	{
+		foreach (GameObject obj in Obj) {
+			Type type = obj.GetComponent<PlatformPrefabActivity> ().type;
+			if (obj.name != name && (type == Type.Easy || type == Type.Medium && GameManager.GM.distance > 200 || GameManager.GM.distance > 350))
+				return true;
+		}
+		return false;
+	}
 	
 	void Create(Transform pos1, Transform pos2)
 	{

@@ -6,7 +6,7 @@ public class MyParticleSystemRenderer : MonoBehaviour
 	[ContextMenu ("Change Sorting Layer")]
 	public void ChangeSortingLayer()
 	{
-		// Moves the renderer to the "Foreground" sorting layer; the object needs a GUITexture.
-		GetComponent<GUITexture>().GetComponent<Renderer>().sortingLayerName = "Foreground";
+		// Moves the renderer to the "Foreground" sorting layer.
+		GetComponent<Renderer>().sortingLayerName = "Foreground";
 	}
 }

@@ -98,11 +98,11 @@ public class PlayersHit : MonoBehaviour
 				// canRaycast is never set true again in this class, so each object reacts to a
 				// single hit only.
 				canRaycast = false;
+				// Setting i to NoOfRays ends the ray loop after this pass.
+				i = NoOfRays;
 				switch (gameObject.tag) {
 				case "DeathTrigger":
 					{
-						// Setting i to NoOfRays ends the ray loop after this pass.
-						i = NoOfRays;
 						//end ray casting as death occured
 						RollingTires[] tireObjects = FindObjectsOfType<RollingTires> ();
 						// Stops every rolling tyre in the scene once the player dies.
@@ -138,9 +138,8 @@ public class PlayersHit : MonoBehaviour
 
 				case "Block":
 					{
-						// Relies on the left ray having hit; a hit seen only by up or down rays
-						// leaves hit2dLeft empty.
-						hit2dLeft.transform.gameObject.GetComponent<Animator> ().SetBool ("Dash", true);
+						// The ray that hit: the left one first, then up, then down.
+						(hit2dLeft.collider != null ? hit2dLeft : hit2d.collider != null ? hit2d : hit2dDown).transform.gameObject.GetComponent<Animator> ().SetBool ("Dash", true);
 						Camera.main.GetComponent<cameraShake>().enabled = true;
 					
 						Camera.main.GetComponent<cameraShake> ().shake = 0.2f;

@@ -79,6 +79,7 @@ public class Startscript : MonoBehaviour {
 			BestDistanceMesh.SetActive (false);
 			SpriteLogo.SetActive (false);
 			SPShareUtility.ShareMedia ("The Bulb Runner","#bulb #runner #distance "+ PlayerPrefs.GetFloat("BestDistance")  ,ss );
+			Destroy (ss);
 
 		}
 	}

@@ -142,7 +142,7 @@ public class GameTests
 		Launch();
 		Clone("Easy_1", -11);
 		Do("wait 3");
-		Assert.Contains("sound: spring", printed);
+		Assert.Single(printed.Split('\n'), l => l == "sound: spring");
 		Assert.True(GM.Player.GetComponent<Rigidbody2D>().velocity.y > 10);
 
 		Launch();
@@ -152,6 +152,14 @@ public class GameTests
 		Assert.True(Camera.main.GetComponent<cameraShake>().shakeCamera);
 		Do("wait 40");
 		Assert.Contains("continuerun", printed);
+
+		Launch();
+		var block = Child(Clone("Medium_1", -8), "anvil ").GetComponent<PlayersHit>();
+		block.Uprays = true;
+		block.Leftrays = false;
+		Do("wait 3");
+		Assert.True(GM.Player.GetComponent<Animator>().GetBool("Dash"));
+		Assert.True(Camera.main.GetComponent<cameraShake>().shakeCamera);
 
 		Launch();
 		Clone("Difficult_1", -3);
@@ -318,8 +326,12 @@ public class GameTests
 		var anvil = Child(Clone("Medium_1", 20), "anvil ");
 		Assert.Equal("resize\n1\n", Do("menu Resize Collider"));
 		Assert.Equal(new Vector2(1.5f, 0.8f), anvil.GetComponent<BoxCollider2D>().size);
+		var sparks = new GameObject("Sparks");
+		sparks.AddComponent<Renderer>();
+		sparks.AddComponent<MyParticleSystemRenderer>();
 		Do("menu Change Sorting Layer");
 		Assert.Equal("Foreground", Find("Particles").GetComponent<Renderer>().sortingLayerName);
+		Assert.Equal("Foreground", sparks.GetComponent<Renderer>().sortingLayerName);
 	}
 
 	[Fact]
@@ -338,6 +350,10 @@ public class GameTests
 			Assert.Equal(allowed, string.Join(" ", spawned.Select(p => p.type).Distinct().OrderBy(t => t)));
 			Assert.All(spawned.Zip(spawned.Skip(1)), pair => Assert.NotEqual(pair.First.name, pair.Second.name));
 		}
+		GM.distance = 0;
+		GM.spawner.Obj = GM.spawner.Obj.Where(o => o.name != "Easy_2").ToArray();
+		Host.Printed(() => { GM.spawner.Spawn(); GM.spawner.Spawn(); });
+		Assert.Equal(new[] { "Easy_1(Clone)", "Easy_1(Clone)" }, Clones().TakeLast(2).Select(c => c.name));
 	}
 
 	[Fact]

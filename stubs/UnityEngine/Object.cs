@@ -21,8 +21,12 @@ namespace UnityEngine
 		public override bool Equals(object o) => base.Equals(o);
 		public override int GetHashCode() => base.GetHashCode();
 
-		/// <summary>The object and its children leave the scene at the end of the frame.</summary>
-		public static void Destroy(Object obj) => SceneManager.destroying.Add((GameObject)obj);
+		/// <summary>The object and its children leave the scene at the end of the frame; a texture holds no engine memory here.</summary>
+		public static void Destroy(Object obj)
+		{
+			if (obj is GameObject g)
+				SceneManager.destroying.Add(g);
+		}
 
 		public static Object[] FindObjectsOfType(System.Type type)
 		{
