@@ -1,5 +1,4 @@
 using UnityEngine;
-using System.Collections.Generic;
 
 public class PlayersHit : MonoBehaviour
 {
@@ -41,7 +40,6 @@ public class PlayersHit : MonoBehaviour
 	// SpikesLayerMask
 	private bool canRaycast = true;
 	// UsedTo End Raycasting If Collision Detected
-	private static Dictionary<string, int> ji;
 
 	// Use this for initialization
 	void Start ()

@@ -3,7 +3,6 @@ using System;
 using UnityEngine.UI;
 using GooglePlayGames;
 using UnityEngine.SceneManagement;
-using System.Xml.XPath;
 
 /// <summary>
 /// Runs the title screen, pause and resume countdown, sound toggle and screenshot sharing. Awake
@@ -62,9 +61,6 @@ public class Startscript : MonoBehaviour {
 		SpriteLogo.SetActive (true);
 		CantakeScreenShot = true;
 	}
-
-	static System.Action<bool> jj;
-	static System.Action<bool> jk;
 
 	/// <summary>
 	/// Unity calls OnPostRender only when this script is on a camera. The whole screen is read
