@@ -103,11 +103,11 @@ public class GameManager : MonoBehaviour {
 		ShouldFixPlayer = false;
 		Player.GetComponent<PlayerMovement> ().enabled = false;
 		//disabling all the scrolling stuff as currently the player is dead
-		CloudScrolling[] cloudsARray = FindObjectsOfType (typeof(CloudScrolling)) as CloudScrolling[];
+		CloudScrolling[] cloudsARray = FindObjectsOfType<CloudScrolling> ();
 		foreach (CloudScrolling CSript in cloudsARray) {
 			CSript.enabled = false;
 		}
-		PlatformPrefabActivity[] coinsARray = FindObjectsOfType (typeof(PlatformPrefabActivity)) as PlatformPrefabActivity[];
+		PlatformPrefabActivity[] coinsARray = FindObjectsOfType<PlatformPrefabActivity> ();
 		foreach (PlatformPrefabActivity cScript in coinsARray) {
 			cScript.enabled = false;
 		}
@@ -176,7 +176,7 @@ public class GameManager : MonoBehaviour {
 		GameOverUI.SetActive (true);
 		GamePlayUI.SetActive (false);
 		//repositioning the parallaxing elements to their initial positions
-		CloudScrolling[] cSA = FindObjectsOfType (typeof(CloudScrolling)) as CloudScrolling[];
+		CloudScrolling[] cSA = FindObjectsOfType<CloudScrolling> ();
 		foreach (CloudScrolling cloudscroll in cSA) {
 			cloudscroll.transform.position = new Vector2(0,cloudscroll.transform.position.y);
 		}

@@ -28,11 +28,11 @@ public class MultiTierPlatformSpawner : MonoBehaviour {
 		 PlatformType = Obj [o].GetComponent<PlatformPrefabActivity> ().type;
 		// Up to 200m only Easy; up to 350m Easy or Medium; beyond that Difficult too.
 		if (GameManager.GM.distance <= 200) {
-			createPlatforms = (PlatformType == Type.Easy) ? true : false;
+			createPlatforms = (PlatformType == Type.Easy);
 		} else if (GameManager.GM.distance > 200 & GameManager.GM.distance <= 350) {
-			createPlatforms = (PlatformType == Type.Easy)||(PlatformType == Type.Medium) ? true : false;
+			createPlatforms = (PlatformType == Type.Easy)||(PlatformType == Type.Medium);
 		} else {
-			createPlatforms = (PlatformType == Type.Easy)||(PlatformType == Type.Medium)||(PlatformType == Type.Difficult) ? true : false;
+			createPlatforms = (PlatformType == Type.Easy)||(PlatformType == Type.Medium)||(PlatformType == Type.Difficult);
 		}
 		// Strips "(Clone)" so the previous instance compares by prefab name.
 		if((g.name.Replace("(Clone)", string.Empty) != Obj[o].name || !OtherFits(Obj[o].name)) && createPlatforms)
@@ -60,7 +60,7 @@ public class MultiTierPlatformSpawner : MonoBehaviour {
 		// Places the new piece past the previous one using half of each collider width plus the
 		// prefab's own x offset, at the prefab's y.
 		Vector2 v = new Vector2(pos1.position.x + pos1.GetComponent<BoxCollider2D>().size.x/2 + pos2.position.x + pos2.GetComponent<BoxCollider2D>().size.x/2, pos2.position.y);
-		g = Instantiate(pos2.gameObject,v,Quaternion.identity) as GameObject;
+		g = Instantiate(pos2.gameObject,v,Quaternion.identity);
 	}
 	
 }

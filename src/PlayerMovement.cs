@@ -82,7 +82,7 @@ public class PlayerMovement : MonoBehaviour
 
 		colliderScale = transform.localScale.x;
 
-		s = (Vector2)(playercollider.size) * colliderScale;
+		s = playercollider.size * colliderScale;
 
 		c = playercollider.offset * colliderScale;
 
@@ -284,8 +284,8 @@ public class PlayerMovement : MonoBehaviour
 
 	void OnTriggerEnter2D (Collider2D other)
 	{
-		if (other.GetComponent<Collider2D> ().tag == "collectable") {
-			other.GetComponent<Collider2D> ().gameObject.SetActive (false);
+		if (other.tag == "collectable") {
+			other.gameObject.SetActive (false);
 			GameManager.GM.playSomeSoundNelson (0);
 			GameManager.GM.UpdateScore ();
 		}

@@ -48,7 +48,7 @@ public class Startscript : MonoBehaviour {
 	public void TapToPlay(){
 		GameManager.GM.PlaySoundEffects (letsGo);
 		BulbAnim.SetBool ("play",true);
-		@FlurryAnalytics.Instance ().LogEvent ("Play Event");
+		FlurryAnalytics.Instance ().LogEvent ("Play Event");
 		AdmobAd.Instance ().HideBannerAd ();
 	}
 

@@ -15,7 +15,7 @@ public class cameraShake : MonoBehaviour{
 	void Awake()
 	{
 		if (camTransform == null) {
-			camTransform = GetComponent (typeof(Transform)) as Transform;
+			camTransform = GetComponent<Transform> ();
 		}
 	}
 

@@ -49,7 +49,7 @@ public class GameTests
 
 	/// <summary>A platform put where a hazard on it meets the bulb.</summary>
 	static GameObject Clone(string prefab, float x) =>
-		(GameObject)Object.Instantiate(GM.spawner.Obj.Single(o => o.name == prefab), new Vector3(x, -4), Quaternion.identity);
+		Object.Instantiate(GM.spawner.Obj.Single(o => o.name == prefab), new Vector3(x, -4), Quaternion.identity);
 
 	static Transform Child(GameObject g, string name) => g.transform.Cast<Transform>().First(t => t.name == name);
 

@@ -42,17 +42,17 @@ namespace UnityEngine
 		/// Clones the object with its children and components. Fields that point into the original's
 		/// hierarchy are pointed at the clone's own, and lists and arrays are copied, as Unity does.
 		/// </summary>
-		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
+		public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
 		{
 			var map = new Dictionary<object, object>(ReferenceEqualityComparer.Instance);
-			var clone = Clone((GameObject)original, null, map);
+			var clone = Clone(original as GameObject, null, map);
 			clone.name += "(Clone)";
 			clone.transform.position = position;
 			clone.transform.rotation = rotation;
 			foreach (var c in map.Values.OfType<Component>())
 				Remap(c, map);
 			clone.Woken(new List<Behaviour>());
-			return clone;
+			return clone as T;
 		}
 
 		static GameObject Clone(GameObject source, Transform parent, Dictionary<object, object> map)
