@@ -11,10 +11,10 @@ public class ChangeCollSize : MonoBehaviour {
 		Debug.Log ("resize");
 		// Matches only objects named exactly "anvil " with the trailing space; each must carry a
 		// BoxCollider2D or the loop throws.
-		GameObject[] obrArray = Object.FindObjectsOfType<GameObject>().Where(g=>g.name=="anvil ").ToArray();
-		Debug.Log (obrArray.Length);
-		foreach (GameObject obs in obrArray) {
-			obs.GetComponent<BoxCollider2D> ().size = new Vector2 (1.5f, 0.8f);
+		GameObject[] anvils = Object.FindObjectsOfType<GameObject>().Where(g=>g.name=="anvil ").ToArray();
+		Debug.Log (anvils.Length);
+		foreach (GameObject anvil in anvils) {
+			anvil.GetComponent<BoxCollider2D> ().size = new Vector2 (1.5f, 0.8f);
 		}
 	}
 }

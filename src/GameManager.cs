@@ -71,7 +71,7 @@ public class GameManager : MonoBehaviour {
 		}
 	void Update(){
 		// Polls every frame until an ad is loading or received.
-		if (!adScript.loadingAd && !adScript.recviedAd) {
+		if (!adScript.loadingAd && !adScript.receivedAd) {
 			Debug.Log("Loading Ad in Game Manger");
 			adScript.loadAd ();
 				}
@@ -103,13 +103,13 @@ public class GameManager : MonoBehaviour {
 		ShouldFixPlayer = false;
 		Player.GetComponent<PlayerMovement> ().enabled = false;
 		//disabling all the scrolling stuff as currently the player is dead
-		CloudScrolling[] cloudsARray = FindObjectsOfType<CloudScrolling> ();
-		foreach (CloudScrolling CSript in cloudsARray) {
-			CSript.enabled = false;
+		CloudScrolling[] clouds = FindObjectsOfType<CloudScrolling> ();
+		foreach (CloudScrolling cloud in clouds) {
+			cloud.enabled = false;
 		}
-		PlatformPrefabActivity[] coinsARray = FindObjectsOfType<PlatformPrefabActivity> ();
-		foreach (PlatformPrefabActivity cScript in coinsARray) {
-			cScript.enabled = false;
+		PlatformPrefabActivity[] platforms = FindObjectsOfType<PlatformPrefabActivity> ();
+		foreach (PlatformPrefabActivity platform in platforms) {
+			platform.enabled = false;
 		}
 		// Restores normal speed after CalDistance has sped the game up, so the death delay runs in
 		// real seconds.
@@ -176,16 +176,16 @@ public class GameManager : MonoBehaviour {
 		GameOverUI.SetActive (true);
 		GamePlayUI.SetActive (false);
 		//repositioning the parallaxing elements to their initial positions
-		CloudScrolling[] cSA = FindObjectsOfType<CloudScrolling> ();
-		foreach (CloudScrolling cloudscroll in cSA) {
-			cloudscroll.transform.position = new Vector2(0,cloudscroll.transform.position.y);
+		CloudScrolling[] clouds = FindObjectsOfType<CloudScrolling> ();
+		foreach (CloudScrolling cloud in clouds) {
+			cloud.transform.position = new Vector2(0,cloud.transform.position.y);
 		}
 		//find all the remaining platforms in the scene and destroy them
-		GameObject[] prfbl = GameObject.FindGameObjectsWithTag("Respawn");
-		foreach(GameObject prefabs in prfbl){
+		GameObject[] platforms = GameObject.FindGameObjectsWithTag("Respawn");
+		foreach(GameObject platform in platforms){
 			// The initial ground is kept and repositioned below instead of destroyed.
-			if(prefabs.gameObject.name !="JunkYardInitialGround")
-			Destroy(prefabs);
+			if(platform.name !="JunkYardInitialGround")
+			Destroy(platform);
 		}
 		InitialGround.SetActive (true);
 		InitialGround.transform.position = initialgroundposition;
@@ -202,14 +202,14 @@ public class GameManager : MonoBehaviour {
 		AdmobAd.Instance().RepositionBannerAd(AdmobAd.AdLayout.Bottom_Centered);
 		AdmobAd.Instance().ShowBannerAd();
 		//Show AD
-		if (adScript.recviedAd) {
+		if (adScript.receivedAd) {
 			Debug.Log ("Ad already recived so showing GameManger");
 			adScript.showAd ();
 		}
 	}
-	public void playSomeSoundNelson(int numb){
-		// numb must be inside nelsonSound's bounds.
-		GetComponent<AudioSource>().PlayOneShot(nelsonSound[numb]);
+	public void playSomeSoundNelson(int index){
+		// index must be inside nelsonSound's bounds.
+		GetComponent<AudioSource>().PlayOneShot(nelsonSound[index]);
 	}
 	public void PlaySoundEffects(AudioClip SoundClip){
 		GetComponent<AudioSource>().PlayOneShot(SoundClip);
@@ -219,8 +219,8 @@ public class GameManager : MonoBehaviour {
 		//leaderboard
 		if (GooglePlayGames.PlayGamesPlatform.Instance.localUser.authenticated) {
 			// Leaderboard gets the stored best distance truncated to a whole number.
-			GooglePlayGames.PlayGamesPlatform.Instance.ReportScore ((long)PlayerPrefs.GetFloat ("BestDistance"), "LEADERBOARD_BEST_DISTANCE_ID", (bool scuess) => {
-				if(scuess){
+			GooglePlayGames.PlayGamesPlatform.Instance.ReportScore ((long)PlayerPrefs.GetFloat ("BestDistance"), "LEADERBOARD_BEST_DISTANCE_ID", (bool success) => {
+				if(success){
 					Debug.Log("Best Distance Reported");
 				}
 			});
@@ -260,8 +260,8 @@ public class GameManager : MonoBehaviour {
 	private void PostAchievementAndro(string id){
 		if (GooglePlayGames.PlayGamesPlatform.Instance.localUser.authenticated) {
 			// 100.0 progress marks the achievement fully unlocked.
-			GooglePlayGames.PlayGamesPlatform.Instance.ReportProgress (id, 100.0, (bool scuess) => {
-				if (scuess) {
+			GooglePlayGames.PlayGamesPlatform.Instance.ReportProgress (id, 100.0, (bool success) => {
+				if (success) {
 					Debug.Log ("Best Distance Achieved is: " + id);
 				}
 			});
@@ -275,8 +275,8 @@ public class GameManager : MonoBehaviour {
 	private void IOSGameServices(){
 		//leaderboard
 		if (Social.localUser.authenticated) {
-			Social.ReportScore((long)PlayerPrefs.GetFloat ("BestDistance"), "BRBestDistance", (bool scuess)=> {
-				if(scuess){
+			Social.ReportScore((long)PlayerPrefs.GetFloat ("BestDistance"), "BRBestDistance", (bool success)=> {
+				if(success){
 					Debug.Log("Best Score Reported");
 				}
 			});
@@ -313,8 +313,8 @@ public class GameManager : MonoBehaviour {
 	}
 	private void PostAchievementsIOS(string id){
 		if (Social.localUser.authenticated) {
-			Social.ReportProgress(id, 100.0, (bool scuess)=> {
-				if(scuess){
+			Social.ReportProgress(id, 100.0, (bool success)=> {
+				if(success){
 					Debug.Log("Best Score Achieved is: " + id);
 				}
 			});

@@ -6,26 +6,26 @@ public class MultiTierPlatformSpawner : MonoBehaviour {
 	public float SpawnMin = 3f;
 	public float SpawnMax = 4f;
 	public GameObject InitialGround;
-	private GameObject g;
+	private GameObject lastPlatform;
 	private Vector2 s;
 	private Vector2 c;
-	private int o;
+	private int index;
 	private Type PlatformType;
 	private bool createPlatforms = false;
 	
 	void Start () {
-		g = InitialGround;
+		lastPlatform = InitialGround;
 	
 		}
 		
 	public void Spawn(){
 				// Picks a random prefab and retries recursively until it fits the distance tier
 				// and differs from the last one, unless no other prefab fits.
-				o = Random.Range(0, Obj.Length);
-		if (g == null) {
-				g = InitialGround;
+				index = Random.Range(0, Obj.Length);
+		if (lastPlatform == null) {
+				lastPlatform = InitialGround;
 		}
-		 PlatformType = Obj [o].GetComponent<PlatformPrefabActivity> ().type;
+		 PlatformType = Obj [index].GetComponent<PlatformPrefabActivity> ().type;
 		// Up to 200m only Easy; up to 350m Easy or Medium; beyond that Difficult too.
 		if (GameManager.GM.distance <= 200) {
 			createPlatforms = (PlatformType == Type.Easy);
@@ -35,10 +35,10 @@ public class MultiTierPlatformSpawner : MonoBehaviour {
 			createPlatforms = (PlatformType == Type.Easy)||(PlatformType == Type.Medium)||(PlatformType == Type.Difficult);
 		}
 		// Strips "(Clone)" so the previous instance compares by prefab name.
-		if((g.name.Replace("(Clone)", string.Empty) != Obj[o].name || !OtherFits(Obj[o].name)) && createPlatforms)
+		if((lastPlatform.name.Replace("(Clone)", string.Empty) != Obj[index].name || !OtherFits(Obj[index].name)) && createPlatforms)
 		{
-			Debug.Log(Obj[o].GetComponent<PlatformPrefabActivity>().type);
-			Create (g.transform, Obj [o].transform);
+			Debug.Log(Obj[index].GetComponent<PlatformPrefabActivity>().type);
+			Create (lastPlatform.transform, Obj [index].transform);
 		} else {
 			Spawn();
 		}
@@ -55,12 +55,12 @@ public class MultiTierPlatformSpawner : MonoBehaviour {
 		return false;
 	}
 	
-	void Create(Transform pos1, Transform pos2)
+	void Create(Transform previous, Transform prefab)
 	{
 		// Places the new piece past the previous one using half of each collider width plus the
 		// prefab's own x offset, at the prefab's y.
-		Vector2 v = new Vector2(pos1.position.x + pos1.GetComponent<BoxCollider2D>().size.x/2 + pos2.position.x + pos2.GetComponent<BoxCollider2D>().size.x/2, pos2.position.y);
-		g = Instantiate(pos2.gameObject,v,Quaternion.identity);
+		Vector2 v = new Vector2(previous.position.x + previous.GetComponent<BoxCollider2D>().size.x/2 + prefab.position.x + prefab.GetComponent<BoxCollider2D>().size.x/2, prefab.position.y);
+		lastPlatform = Instantiate(prefab.gameObject,v,Quaternion.identity);
 	}
 	
 }

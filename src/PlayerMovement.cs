@@ -28,9 +28,9 @@ public class PlayerMovement : MonoBehaviour
 	// Getting PlayerCollider
 	private GameObject collobj;
 	// to Store collider.gameobject of downRayCast
-	private Vector2 s;
+	private Vector2 scaledSize;
 	// Size Of Playercollider Scaled With transform
-	private Vector2 c;
+	private Vector2 scaledOffset;
 	// Offset Of Playercollider Scaled With transform
 	private Ray2D raydown;
 	// Down RayCast From Player
@@ -65,11 +65,11 @@ public class PlayerMovement : MonoBehaviour
 
 	private int collisionDivisionsX = 3;
 
-	private float lastPostX;
-	private float lastPostY;
+	private float lastPosX;
+	private float lastPosY;
 
 	//For Spawning PLatforms
-	private MultiTierPlatformSpawner spawRef{ get; set; }
+	private MultiTierPlatformSpawner spawner{ get; set; }
 
 	// Use this for initialization
 	void Start ()
@@ -82,11 +82,11 @@ public class PlayerMovement : MonoBehaviour
 
 		colliderScale = transform.localScale.x;
 
-		s = playercollider.size * colliderScale;
+		scaledSize = playercollider.size * colliderScale;
 
-		c = playercollider.offset * colliderScale;
+		scaledOffset = playercollider.offset * colliderScale;
 
-		spawRef = GameObject.FindWithTag ("spawnar").GetComponent<MultiTierPlatformSpawner> ();
+		spawner = GameObject.FindWithTag ("spawnar").GetComponent<MultiTierPlatformSpawner> ();
 	}
 
 	void FixedUpdate ()
@@ -152,8 +152,8 @@ public class PlayerMovement : MonoBehaviour
 		// A tap while grounded jumps at once; Grounded is cleared here so the same press cannot
 		// queue a second jump.
 		if (Input.GetMouseButtonDown (0)) {
-			lastPostX = Input.mousePosition.x;
-			lastPostY = Input.mousePosition.y;
+			lastPosX = Input.mousePosition.x;
+			lastPosY = Input.mousePosition.y;
 			if (Grounded) {
 				canfall = true;
 				Jump = true;
@@ -161,14 +161,14 @@ public class PlayerMovement : MonoBehaviour
 			}
 		}
 		if (Input.GetMouseButton (0)) {
-			float distX = Mathf.Abs (lastPostX - Input.mousePosition.x);
-			float distY = Mathf.Abs(lastPostY - Input.mousePosition.y);
+			float distX = Mathf.Abs (lastPosX - Input.mousePosition.x);
+			float distY = Mathf.Abs(lastPosY - Input.mousePosition.y);
 
 			// Needs more than 20 pixels of vertical travel, mostly vertical, to count as a swipe;
 			// downward only drops through "Falling" platforms, and canfall allows one drop per
 			// jump.
 			if (distY > 20 && distX < distY) {
-				if (lastPostY > Input.mousePosition.y) {
+				if (lastPosY > Input.mousePosition.y) {
 					
 					if (canfallcollider == "Falling" && canfall) {
 						canfall = false;
@@ -194,9 +194,9 @@ public class PlayerMovement : MonoBehaviour
 		for (int i = collisionDivisionsX - 1; i >= 0; i--) {
 			// Spreads rays evenly across the collider's bottom edge; with 3 divisions and width 1,
 			// offsets are -0.5, 0, +0.5 from the centre.
-			float xMod = transform.position.x + c.x - s.x / 2f + (s.x / (collisionDivisionsX - 1)) * i;
+			float xMod = transform.position.x + scaledOffset.x - scaledSize.x / 2f + (scaledSize.x / (collisionDivisionsX - 1)) * i;
 			// getting x pos for each ray to be fired
-			float yMod = transform.position.y + c.y - s.y / 2f;
+			float yMod = transform.position.y + scaledOffset.y - scaledSize.y / 2f;
 			//start Pos of checking collision
 			raydown = new Ray2D (new Vector2 (xMod, yMod), -Vector2.up);
 
@@ -216,13 +216,13 @@ public class PlayerMovement : MonoBehaviour
 						//Crosscheck the Y point of AreaoffCollision based on offset.y+gameObject.transform.position.y+0.5f*gameobject.transform.localscale.y
 						//This is a double check for collision to determine below point of player is colliding with the platform
 						// If it is true then platform is not bad
-						float tempourBoxColliderHeightParam = hitdown.collider.transform.position.y
+						float platformTop = hitdown.collider.transform.position.y
 						                                      + hitdown.transform.GetComponent<BoxCollider2D> ().offset.y
 						                                      + (hitdown.transform.GetComponent<BoxCollider2D> ().size.y) / 2f;
 
 						// Only lands when the ray start is at or above the platform's top edge, so
 						// a platform entered from below stays passable.
-						if (yMod >= tempourBoxColliderHeightParam) {
+						if (yMod >= platformTop) {
 							// collobj is the platform just dropped through; it is skipped until a
 							// different platform is hit, so it is not made solid again at once.
 							if (hitdown.collider.gameObject != collobj) {
@@ -256,10 +256,10 @@ public class PlayerMovement : MonoBehaviour
 
 		// Multiplier 2 places the up ray at the rightmost division, matching collisionDivisionsX
 		// of 3.
-		float i_X = transform.position.x + c.x - s.x / 2f + (s.x / (collisionDivisionsX - 1)) * 2;
-		float i_Y = transform.position.y + c.y + s.y / 2;
-		Debug.DrawRay (new Vector2 (i_X, i_Y), Vector2.up * UpRayDist);
-		hitup = Physics2D.Raycast (new Vector2 (i_X, i_Y), Vector2.up, UpRayDist, 256);
+		float upRayX = transform.position.x + scaledOffset.x - scaledSize.x / 2f + (scaledSize.x / (collisionDivisionsX - 1)) * 2;
+		float upRayY = transform.position.y + scaledOffset.y + scaledSize.y / 2;
+		Debug.DrawRay (new Vector2 (upRayX, upRayY), Vector2.up * UpRayDist);
+		hitup = Physics2D.Raycast (new Vector2 (upRayX, upRayY), Vector2.up, UpRayDist, 256);
 		if (hitup) {
 			// Platforms overhead become triggers so the player can jump up through them.
 			if (hitup.collider.tag == "Falling" || hitup.collider.tag == "NonFalling") {
@@ -292,8 +292,8 @@ public class PlayerMovement : MonoBehaviour
 
 		if (other.gameObject.tag == "Respawn") {	
 			Debug.Log ("Spawn");
-			if (spawRef.enabled) {
-				spawRef.Spawn ();
+			if (spawner.enabled) {
+				spawner.Spawn ();
 			}
 			// Only direct children named "RollingTyre" are started.
 			foreach (Transform child in other.transform) {

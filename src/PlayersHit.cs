@@ -12,9 +12,9 @@ public class PlayersHit : MonoBehaviour
 	// LeftDirection Rays Needed Or Not
 	private Vector2 SpringPos;
 	// Hitting Object Pos Reference For RayCasting
-	private Vector2 c;
+	private Vector2 scaledOffset;
 	// Platform Hit Object Offset
-	private Vector2 s;
+	private Vector2 scaledSize;
 	// Hitting Object Collider Size
 	private Ray2D ray2d;
 	// Up Direction Ray From Hitting Object
@@ -46,11 +46,11 @@ public class PlayersHit : MonoBehaviour
 	{
 		colliderScale = transform.localScale.x;
 		if (transform.GetComponent<BoxCollider2D> () != null) {
-			c = GetComponent<BoxCollider2D> ().offset * colliderScale;
-			s = GetComponent<BoxCollider2D> ().size * colliderScale;
+			scaledOffset = GetComponent<BoxCollider2D> ().offset * colliderScale;
+			scaledSize = GetComponent<BoxCollider2D> ().size * colliderScale;
 		} else {
-			c = GetComponent<CircleCollider2D> ().offset * colliderScale;
-			s = new Vector2 (GetComponent<CircleCollider2D> ().radius * 2 * transform.localScale.x, GetComponent<CircleCollider2D> ().radius * 2 * transform.localScale.y);
+			scaledOffset = GetComponent<CircleCollider2D> ().offset * colliderScale;
+			scaledSize = new Vector2 (GetComponent<CircleCollider2D> ().radius * 2 * transform.localScale.x, GetComponent<CircleCollider2D> ().radius * 2 * transform.localScale.y);
 		}
 	}
 
@@ -66,8 +66,8 @@ public class PlayersHit : MonoBehaviour
 			SpringPos = transform.position;
 			if (Uprays) {
 				// NoOfRays must be at least 2; with 1 the spacing divides by zero.
-				float X = SpringPos.x + c.x - s.x / 2f + (s.x / (NoOfRays - 1)) * i;
-				float Y = SpringPos.y + c.y + s.y / 2f;
+				float X = SpringPos.x + scaledOffset.x - scaledSize.x / 2f + (scaledSize.x / (NoOfRays - 1)) * i;
+				float Y = SpringPos.y + scaledOffset.y + scaledSize.y / 2f;
 				ray2d = new Ray2D (new Vector2 (X, Y), Vector2.up);
 				Debug.DrawRay (ray2d.origin, ray2d.direction * 0.2f);
 				// Mask 65536 is bit 16, so only layer 16 objects trigger the hit.
@@ -75,16 +75,16 @@ public class PlayersHit : MonoBehaviour
 			}
 
 			if (Downrays) {
-				float X = SpringPos.x + c.x - s.x / 2f + (s.x / (NoOfRays - 1)) * i;
-				float Y = SpringPos.y + c.y - s.y / 2f;
+				float X = SpringPos.x + scaledOffset.x - scaledSize.x / 2f + (scaledSize.x / (NoOfRays - 1)) * i;
+				float Y = SpringPos.y + scaledOffset.y - scaledSize.y / 2f;
 				ray2dDown = new Ray2D (new Vector2 (X, Y), -Vector2.up);
 				Debug.DrawRay (ray2dDown.origin, ray2dDown.direction * 0.2f);
 				hit2dDown = Physics2D.Raycast (ray2dDown.origin, ray2dDown.direction, 0.2f, 65536);
 			}
 
 			if (Leftrays) {
-				float X = SpringPos.x + c.x - s.x / 2f;
-				float Y = SpringPos.y + c.y + s.y / 2f - (s.y / (NoOfRays - 1)) * i;
+				float X = SpringPos.x + scaledOffset.x - scaledSize.x / 2f;
+				float Y = SpringPos.y + scaledOffset.y + scaledSize.y / 2f - (scaledSize.y / (NoOfRays - 1)) * i;
 				ray2dLeft = new Ray2D (new Vector2 (X, Y), -Vector2.right);
 				Debug.DrawRay (ray2dLeft.origin, ray2dLeft.direction * 0.2f);
 				hit2dLeft = Physics2D.Raycast (ray2dLeft.origin, ray2dLeft.direction, 0.2f, 65536);

@@ -22,7 +22,7 @@ public class Startscript : MonoBehaviour {
 	public Text GameOver;
 	public static Startscript sc=null;
 	bool applicationCameBack;
-	float myTime;
+	float nextSecond;
 	public Text timerTxt;
 	bool CantakeScreenShot;
 
@@ -68,14 +68,14 @@ public class Startscript : MonoBehaviour {
 	/// </summary>
 	void OnPostRender(){
 		if (CantakeScreenShot) {
-			Texture2D ss = new Texture2D (Screen.width, Screen.height, TextureFormat.RGB24, false);
-			ss.ReadPixels (new Rect (0, 0, Screen.width, Screen.height), 0, 0);
-			ss.Apply ();
+			Texture2D screenshot = new Texture2D (Screen.width, Screen.height, TextureFormat.RGB24, false);
+			screenshot.ReadPixels (new Rect (0, 0, Screen.width, Screen.height), 0, 0);
+			screenshot.Apply ();
 			CantakeScreenShot = false;
 			BestDistanceMesh.SetActive (false);
 			SpriteLogo.SetActive (false);
-			SPShareUtility.ShareMedia ("The Bulb Runner","#bulb #runner #distance "+ PlayerPrefs.GetFloat("BestDistance")  ,ss );
-			Destroy (ss);
+			SPShareUtility.ShareMedia ("The Bulb Runner","#bulb #runner #distance "+ PlayerPrefs.GetFloat("BestDistance")  ,screenshot );
+			Destroy (screenshot);
 
 		}
 	}
@@ -108,8 +108,8 @@ public class Startscript : MonoBehaviour {
 		}
 		else
 		{
-			GooglePlayGames.PlayGamesPlatform.Instance.localUser.Authenticate(delegate(bool sucess) {
-				if(sucess)
+			GooglePlayGames.PlayGamesPlatform.Instance.localUser.Authenticate(delegate(bool success) {
+				if(success)
 				{
 					GooglePlayGames.PlayGamesPlatform.Instance.ShowLeaderboardUI();
 				}
@@ -122,8 +122,8 @@ public class Startscript : MonoBehaviour {
 		}
 		else
 		{
-			GooglePlayGames.PlayGamesPlatform.Instance.localUser.Authenticate(delegate(bool sucess) {
-				if(sucess)
+			GooglePlayGames.PlayGamesPlatform.Instance.localUser.Authenticate(delegate(bool success) {
+				if(success)
 				{
 					GooglePlayGames.PlayGamesPlatform.Instance.ShowAchievementsUI();
 				}
@@ -175,7 +175,7 @@ public class Startscript : MonoBehaviour {
 			timerTxt.gameObject.SetActive (true);
 			applicationCameBack = true;
 			// Real time is used because timeScale is 0 here, so scaled time would not advance.
-			myTime = Time.realtimeSinceStartup+1;
+			nextSecond = Time.realtimeSinceStartup+1;
 			timerTxt.text = "3";
 			Debug.Log ("timebeforepause"+TimeBeforePause);
 		}
@@ -192,7 +192,7 @@ public class Startscript : MonoBehaviour {
 				if (!StartUI.activeInHierarchy && !GameOverUI.activeInHierarchy) {
 					timerTxt.gameObject.SetActive (true);
 					applicationCameBack = true;
-					myTime = Time.realtimeSinceStartup + 1;
+					nextSecond = Time.realtimeSinceStartup + 1;
 					timerTxt.text = "3";
 					Debug.Log ("ye kya");
 				}
@@ -237,10 +237,10 @@ public class Startscript : MonoBehaviour {
 		// The text is parsed and decremented once per real second: from "3", 2, then 1, then 0
 		// restores the saved scale, about 3 s. Non-numeric text makes int.Parse throw.
 		if (applicationCameBack) {
-			if(myTime<Time.realtimeSinceStartup)
+			if(nextSecond<Time.realtimeSinceStartup)
 			{
-				int timerText = int.Parse(timerTxt.text)-1;
-				if (timerText == 0) {
+				int secondsLeft = int.Parse(timerTxt.text)-1;
+				if (secondsLeft == 0) {
 					timerTxt.gameObject.SetActive (false);
 					applicationCameBack=false;
 					Time.timeScale = TimeBeforePause;
@@ -259,8 +259,8 @@ public class Startscript : MonoBehaviour {
 				}
 				else
 				{
-					timerTxt.text=string.Empty+timerText;
-					myTime = Time.realtimeSinceStartup + 1;
+					timerTxt.text=string.Empty+secondsLeft;
+					nextSecond = Time.realtimeSinceStartup + 1;
 
 				}
 				

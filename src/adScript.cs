@@ -2,11 +2,11 @@ using UnityEngine;
 using UnityEngine.UI;
 
 /// <summary>
-/// Static flags follow the interstitial. loadAd sets loadingAd, receiving sets recviedAd, and
+/// Static flags follow the interstitial. loadAd sets loadingAd, receiving sets receivedAd, and
 /// failure, dismissal or leaving the app clears both.
 /// </summary>
 public class adScript : MonoBehaviour {
-	public static bool recviedAd = false;
+	public static bool receivedAd = false;
 	public static bool loadingAd = false;
 
 	void Awake()
@@ -36,23 +36,23 @@ public class adScript : MonoBehaviour {
 	void HandleOnFailedToReceiveAdInterstitial(string err)
 	{
 		Debug.Log ("faild to load ad");
-		adScript.recviedAd = false;
+		adScript.receivedAd = false;
 		adScript.loadingAd = false;
 	}
 	void HandleOnDismissScreenInterstitial()
 	{
 		Debug.Log ("dismmised ad");
-		adScript.recviedAd = false;
+		adScript.receivedAd = false;
 		adScript.loadingAd = false;
 	}
 	void HandleOnReceiveAdInterstitial()
 	{
-		recviedAd = true;
+		receivedAd = true;
 		loadingAd = false;
 	}
 	void HandleOnLeaveApplicationInterstitial()
 	{
-		recviedAd = false;
+		receivedAd = false;
 		loadingAd = false;
 		Debug.Log ("HandleOnLeaveApplicationInterstitial");
 	}
@@ -61,7 +61,7 @@ public class adScript : MonoBehaviour {
 		Debug.Log ("HandleOnLeaveApplication");
 	}
 	/// <summary>
-	/// recviedAd is not checked here, so callers decide whether an ad is ready.
+	/// receivedAd is not checked here, so callers decide whether an ad is ready.
 	/// </summary>
 	public static void showAd()
 	{
@@ -73,7 +73,7 @@ public class adScript : MonoBehaviour {
 	public static void loadAd()
 	{
 		Debug.Log ("loading ad ");
-		adScript.recviedAd = false;
+		adScript.receivedAd = false;
 		loadingAd = true;
 		AdmobAd.Instance().LoadInterstitialAd(true);
 

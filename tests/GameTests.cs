@@ -22,7 +22,7 @@ public class GameTests
 	void Launch(bool run = true)
 	{
 		PlayerPrefs.DeleteAll();
-		adScript.recviedAd = adScript.loadingAd = false;
+		adScript.receivedAd = adScript.loadingAd = false;
 		UnityEngine.Random.InitState(1);
 		host = Host.Game();
 		if (run)
