@@ -1,4 +1,4 @@
-// The jobs of the game, played through the example's scene and commands, then the rules they rest on.
+// What the game does, played through the example's scene and commands, then the rules it rests on.
 using System;
 using System.Collections.Generic;
 using System.Linq;
